@@ -737,14 +737,12 @@ namespace GDM_Modeller
 
            
         /// <summary>
-        /// Grid keys here are numbered m_Index + 1, while HaveGrid uses m_Index, and the extension
-        /// checked is ".FLT" instead of ".flt"; whether they agree depends on the key numbering and
-        /// on the file system.
+        /// Reads the same EnvGrid key and ".flt" file that HaveGrid checks.
         /// </summary>
         private bool GetGridMinMax(out double dMin, out double dMax)
         {
-            string  sGridName   = ProfileString.GetProfileString("PREDICTORS", "EnvGrid" + (m_Index + 1).ToString(), m_ParamFilePath);
-            if (File.Exists(sGridName + ".FLT"))
+            string  sGridName   = ProfileString.GetProfileString("PREDICTORS", "EnvGrid" + m_Index.ToString(), m_ParamFilePath);
+            if (File.Exists(sGridName + ".flt"))
                 return GetGridMinMax(sGridName, out dMin, out dMax, m_fptr);
             else
             {

@@ -872,7 +872,7 @@ namespace GDM_Modeller
                     // The masking status is overwritten without being checked, so the temp table's
                     // type is tested whether or not masking succeeded. Tables with decimals take
                     // the abundance build, which ignores the richness box.
-                    if (SxSDataHasFloatingPoint(sTmpSxS))
+                    if (IsSxSDataFloatingPoint(sTmpSxS))
                     {
                         status = CreateCompositeFromSiteBySpeciesAbundance(sTmpSxS, tbCoreCompositeOut.Text, this.GetWeightingType(), fAllowCancel);
                         if (!status)
@@ -896,7 +896,7 @@ namespace GDM_Modeller
                 }
                 else
                 {
-                    if (SxSDataHasFloatingPoint(tbInputTable.Text))
+                    if (IsSxSDataFloatingPoint(tbInputTable.Text))
                     {
                         bool status = CreateCompositeFromSiteBySpeciesAbundance(tbInputTable.Text, tbCoreCompositeOut.Text, this.GetWeightingType(), fAllowCancel);
                         if (!status)

@@ -483,7 +483,7 @@ namespace GDM_Modeller {
         /// Returns the first transform grid found in the order X, then Y, then predictors, or null
         /// if there is none. Callers must handle null.
         /// </summary>
-        private string GetValidTransformGridPath (string sPath) {
+        internal static string GetValidTransformGridPath (string sPath) {
             //choose a New Band extraction grid from an existing Transform Grids
             string str = ProfileString.GetProfileString ("TRANSPREDS", "EuclXTran", sPath);
             if (!str.Contains ("NOVALUE")) {
@@ -541,7 +541,7 @@ namespace GDM_Modeller {
         }//end of cbAggregate_CheckedChanged
 
         private void batchAddPredictorsToCompositeTableToolStripMenuItem_Click (object sender, EventArgs e) {
-            BatchRunAddPreds brd = new BatchRunAddPreds ("Batch Run Add Predictors to Composite Table...", false);
+            BatchRun brd = new BatchRun ("Batch Run Add Predictors to Composite Table...", false);
             if (DialogResult.OK == brd.ShowDialog ()) {
                 Cursor oldcursor = this.Cursor;
                 this.Cursor = Cursors.WaitCursor; // in GIS class, but this involves long grid Proc
