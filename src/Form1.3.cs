@@ -178,8 +178,8 @@ namespace GDM_Modeller {
             // view throws here even though UseEuclidean is guarded above.
             int ESpl = Convert.ToInt32 (lvComposite.Items[0].SubItems[3].Text);
             // Only the first and last spline values come from the view; inner knots are written as
-            // 0.0. For example, 3 splines with min 0 and max 500 write EuclSplVal1=0,
-            // EuclSplVal2=0.0 and EuclSplVal3=500. With a count of 1 only the start value is
+            // 0.0 for the fit to fill in, or as the user's knots. For example, 3 splines with min 0
+            // and max 500 write EuclSplVal1=0, EuclSplVal2=0.0 and EuclSplVal3=500. With a count of 1 only the start value is
             // written, because i==1 is tested first.
             for (i = 1; i <= ESpl; i++) {
                 if (i == 1) {  //need to write the start and end values to the file
@@ -188,8 +188,8 @@ namespace GDM_Modeller {
                 else if (i == ESpl) {
                     sw.WriteLine ("EuclSplVal" + (i) + "=" + lvComposite.Items[0].SubItems[2].Text);
                 }
-                else { //write a zero to the file
-                    sw.WriteLine ("EuclSplVal" + (i) + "=0.0");
+                else { //write a zero (or the user's knot) to the file
+                    sw.WriteLine ("EuclSplVal" + (i) + "=" + (PredStates[0] == predState.psUser ? Quantiles[0][i - 1].ToString () : "0.0"));
                 }
             }
             for (i = 1; i <= ESpl; i++) {
@@ -273,8 +273,8 @@ namespace GDM_Modeller {
                     else if (i == ESpl) {
                         sw.WriteLine ("PredSplVal" + PredNum + "." + (i) + "=" + lvComposite.Items[PredNum].SubItems[2].Text);
                     }
-                    else { //write a zero to the file
-                        sw.WriteLine ("PredSplVal" + PredNum + "." + (i) + "=0.0");
+                    else { //write a zero (or the user's knot) to the file
+                        sw.WriteLine ("PredSplVal" + PredNum + "." + (i) + "=" + (PredStates[PredNum] == predState.psUser ? Quantiles[PredNum][i - 1].ToString () : "0.0"));
                     }
                 }
                 for (i = 1; i <= ESpl; i++) {
