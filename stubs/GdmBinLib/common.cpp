@@ -116,7 +116,10 @@ bool Grid::Cell(double x, double y, int &r, int &c) const {
 bool Grid::Sample(double x, double y, double &val) const {
     int r, c;
     if (!Cell(x, y, r, c) || !IsData(r, c)) return false;
-    val = At(r, c);
+    // The float's own digits: 12.4, not 12.39999962.
+    char buf[32];
+    std::snprintf(buf, sizeof buf, "%.7g", At(r, c));
+    val = std::atof(buf);
     return true;
 }
 

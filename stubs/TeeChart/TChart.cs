@@ -62,7 +62,6 @@ namespace Steema.TeeChart
     {
         private double m_Minimum, m_Maximum;
 
-        public bool Automatic { get; set; } = true;
         public int MinimumOffset { get; set; }
         public int MaximumOffset { get; set; }
         public bool LabelsAsSeriesTitles { get; set; }
@@ -83,6 +82,9 @@ namespace Steema.TeeChart
             get { return m_Maximum; }
             set { m_Maximum = value; Automatic = false; }
         }
+
+        // Declared after Minimum and Maximum, so a template sets it last.
+        public bool Automatic { get; set; } = true;
 
         public void SetMinMax(double min, double max)
         {
@@ -112,12 +114,24 @@ namespace Steema.TeeChart
         public Axis DepthTop { get; } = new Axis();
     }
 
+    /// <summary>
+    /// The chart's series; adding or clearing redraws the chart.
+    /// </summary>
     public class SeriesCollection : List<Series>
     {
+        internal event EventHandler Changed;
+
         public new void Add(Series s)
         {
             if (!Contains(s))
                 base.Add(s);
+            Changed?.Invoke(this, EventArgs.Empty);
+        }
+
+        public new void Clear()
+        {
+            base.Clear();
+            Changed?.Invoke(this, EventArgs.Empty);
         }
     }
 
@@ -216,6 +230,7 @@ namespace Steema.TeeChart
             this.BackColor = Color.White;
             Export = new ChartExport { Template = new Template(m_Chart) };
             Import = Export;
+            m_Chart.Series.Changed += delegate { Invalidate(); };
         }
 
         public Chart Chart { get { return m_Chart; } }
