@@ -72,7 +72,8 @@ bool OnMask(const Grid *mask, bool aggregate, double &x, double &y) {
 // Sites of a site-plus-species table, one a distinct X,Y (after masking), in order of appearance.
 bool SitePlusSpecies(const char *in, const Grid *mask, bool aggregate, bool abundance, std::vector<Site> &sites) {
     Table t;
-    if (!t.Read(Path(in)) || t.header.size() < (abundance ? 4u : 3u)) return false;
+    // X,Y,Species_Code and, for abundance, a fourth column: any other table is refused.
+    if (!t.Read(Path(in)) || t.header.size() < (abundance ? 4u : 3u) || t.header.size() > 4) return false;
     std::map<std::pair<double, double>, size_t> index;
     for (const auto &r : t.rows) {
         double x, y, a = 1;
