@@ -126,24 +126,23 @@ namespace GDM_Modeller
 
         protected CheckBox AddCheckRow(string sText)
         {
-            CheckBox cb = new CheckBox();
-            cb.Text = sText;
-            cb.Location = new Point(ROW_LEFT, m_Top);
-            cb.Size = new Size(ROW_WIDTH, 20);
-            this.Controls.Add(cb);
-            m_Top += 26;
-            return cb;
+            return AddButtonRow<CheckBox>(sText);
         }
 
         protected RadioButton AddOptionRow(string sText)
         {
-            RadioButton rb = new RadioButton();
-            rb.Text = sText;
-            rb.Location = new Point(ROW_LEFT, m_Top);
-            rb.Size = new Size(ROW_WIDTH, 20);
-            this.Controls.Add(rb);
+            return AddButtonRow<RadioButton>(sText);
+        }
+
+        private T AddButtonRow<T>(string sText) where T : ButtonBase, new()
+        {
+            T bt = new T();
+            bt.Text = sText;
+            bt.Location = new Point(ROW_LEFT, m_Top);
+            bt.Size = new Size(ROW_WIDTH, 20);
+            this.Controls.Add(bt);
             m_Top += 26;
-            return rb;
+            return bt;
         }
 
         /// <summary>

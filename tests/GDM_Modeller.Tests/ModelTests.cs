@@ -46,11 +46,7 @@ namespace GDM_Modeller.Tests
         /// </summary>
         public static string FittedModel(string dir)
         {
-            string table = KnownTable(dir);
-            Form1 form = new Form1();
-            Priv.Get<TextBox>(form, "tbWSPath").Text = dir;
-            Priv.Get<TextBox>(form, "tbTablePath").Text = table;
-            Priv.Call(form, "UpdatePredictorListView", table);
+            Form1 form = RunGDMTab(dir, KnownTable(dir));
             ListView lv = Priv.Get<ListView>(form, "lvComposite");
             for (int i = 1; i <= 2; i++)
             {
@@ -59,13 +55,33 @@ namespace GDM_Modeller.Tests
                 lv.Items[i].SubItems[1].Text = "0";
                 lv.Items[i].SubItems[2].Text = "10";
             }
+            return SaveAndFit(form, dir);
+        }
+
+        /// <summary>
+        /// The Run GDM tab with a workspace and a composite table chosen.
+        /// </summary>
+        public static Form1 RunGDMTab(string dir, string table)
+        {
+            Form1 form = new Form1();
+            Priv.Get<TextBox>(form, "tbWSPath").Text = dir;
+            Priv.Get<TextBox>(form, "tbTablePath").Text = table;
+            Priv.Call(form, "UpdatePredictorListView", table);
+            return form;
+        }
+
+        /// <summary>
+        /// What PerformGDMOperation does once the file is chosen: save the parameters, then fit.
+        /// </summary>
+        public static string SaveAndFit(Form1 form, string dir)
+        {
             string par = Path.Combine(dir, "model.txt");
             Priv.Call(form, "SaveGDMParameters", par);
             Assert.True(Form1.GDM_FitFromParamFile(par, false, (s, n) => true));
             return par;
         }
 
-        static double Get(string par, string key)
+        public static double Get(string par, string key)
         {
             return double.Parse(ProfileString.GetProfileString("PREDICTORS", key, par), System.Globalization.CultureInfo.InvariantCulture);
         }
@@ -92,17 +108,11 @@ namespace GDM_Modeller.Tests
         public void DataKnotsAreUpdatedWhileUserKnotsAreKeptAndUnusedPredictorIsLeftOut()
         {
             string dir = Priv.TempDir();
-            string table = KnownTable(dir);
-            Form1 form = new Form1();
-            Priv.Get<TextBox>(form, "tbWSPath").Text = dir;
-            Priv.Get<TextBox>(form, "tbTablePath").Text = table;
-            Priv.Call(form, "UpdatePredictorListView", table);
+            Form1 form = RunGDMTab(dir, KnownTable(dir));
             Priv.Get<predState[]>(form, "PredStates")[1] = predState.psUser;
             Priv.Get<double[][]>(form, "Quantiles")[1] = new double[] { 0, 2, 10 };
             Priv.Get<ListView>(form, "lvComposite").Items[2].Checked = false;
-            string par = Path.Combine(dir, "model.txt");
-            Priv.Call(form, "SaveGDMParameters", par);
-            Assert.True(Form1.GDM_FitFromParamFile(par, false, (s, n) => true));
+            string par = SaveAndFit(form, dir);
             Assert.Equal(2, Get(par, "PredSplVal1.2"));
             Assert.InRange(Get(par, "PredSplVal2.2"), 4.5, 5.5);
             Assert.Equal(0, Get(par, "PredCoef2.1") + Get(par, "PredCoef2.2") + Get(par, "PredCoef2.3"));

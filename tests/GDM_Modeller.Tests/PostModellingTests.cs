@@ -39,12 +39,8 @@ namespace GDM_Modeller.Tests
             Priv.Call(form, "WriteParameterFileForAddPreds", Path.ChangeExtension(comp, ".par"));
             Assert.True(Form1.ExtractPredictors(Path.ChangeExtension(comp, ".par"), false, Quiet));
 
-            Priv.Get<TextBox>(form, "tbWSPath").Text = dir;
-            Priv.Get<TextBox>(form, "tbTablePath").Text = comp;
-            Priv.Call(form, "UpdatePredictorListView", comp);
-            string par = Path.Combine(dir, "model.txt");
-            Priv.Call(form, "SaveGDMParameters", par);
-            Assert.True(Form1.GDM_FitFromParamFile(par, false, Quiet));
+            form = ModelTests.RunGDMTab(dir, comp);
+            string par = ModelTests.SaveAndFit(form, dir);
             Priv.Set(form, "ParameterFilePath", par);
             Priv.Call(form, "PerformTransformPredictors", false);
             return par;
@@ -63,11 +59,6 @@ namespace GDM_Modeller.Tests
             return v;
         }
 
-        static double Value(string par, string key)
-        {
-            return double.Parse(ProfileString.GetProfileString("PREDICTORS", key, par), System.Globalization.CultureInfo.InvariantCulture);
-        }
-
         [Fact]
         public void TransformedCellsFollowTheFittedCurveAndGridsAreFoundInOrder()
         {
@@ -80,10 +71,10 @@ namespace GDM_Modeller.Tests
             Assert.Equal(rainTran, ValidTransform(par));
 
             PlotForm1 plot = new PlotForm1();
-            double[] q = { Value(par, "PredSplVal1.1"), Value(par, "PredSplVal1.2"), Value(par, "PredSplVal1.3") };
+            double[] q = { ModelTests.Get(par, "PredSplVal1.1"), ModelTests.Get(par, "PredSplVal1.2"), ModelTests.Get(par, "PredSplVal1.3") };
             double expected = 0;
             for (int k = 0; k < 3; k++)
-                expected += Value(par, "PredCoef1." + (k + 1)) * (double)Priv.Call(plot, "doSplineCalc", 2.0, q[Math.Max(k - 1, 0)], q[k], q[Math.Min(k + 1, 2)]);
+                expected += ModelTests.Get(par, "PredCoef1." + (k + 1)) * (double)Priv.Call(plot, "doSplineCalc", 2.0, q[Math.Max(k - 1, 0)], q[k], q[Math.Min(k + 1, 2)]);
             Assert.True(expected > 0);
             Assert.Equal(expected, Cells(rainTran)[5], 5);  // row 0, col 5: rain 2
 
