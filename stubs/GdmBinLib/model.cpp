@@ -117,11 +117,12 @@ std::vector<Predictor> AllPredictors(const Ini &ini) {
 
 // Rewrites the knots of every predictor but user-defined ones: the interior at equal quantile
 // steps of the pooled data; with bEnds also the first and last (data, or grid for psGrid).
+// The caller saves the file.
 bool UpdateKnots(Ini &ini, bool bEnds, FPtr f) {
     std::vector<Predictor> preds = AllPredictors(ini);
     Table t;
     std::vector<std::vector<double>> data;
-    if (!LoadData(ini, preds, t, data)) return 0;
+    if (!LoadData(ini, preds, t, data)) return false;
     for (size_t n = 0; n < preds.size(); n++) {
         Predictor &p = preds[n];
         Progress(f, "Extracting quantiles...", (long)n, (long)preds.size());
@@ -160,7 +161,7 @@ bool UpdateKnots(Ini &ini, bool bEnds, FPtr f) {
         }
     }
     Progress(f, "Ready...", 0, 0);
-    return ini.Save();
+    return true;
 }
 
 // Writes the coefficients (0 for predictors not fitted) and the model figures.
@@ -202,12 +203,12 @@ bool Prepare(const char *param, Ini &ini, std::vector<Predictor> &preds, std::ve
 
 GDM_EXPORT int ExtractAndUpdateQuantiles(const char *param, int /*DoBatch*/, FPtr f) {
     Ini ini;
-    return ini.Load(Path(param)) && UpdateKnots(ini, false, f);
+    return ini.Load(Path(param)) && UpdateKnots(ini, false, f) && ini.Save();
 }
 
 GDM_EXPORT int ExtractAndUpdateAllQuantiles(const char *param, int /*DoBatch*/, FPtr f) {
     Ini ini;
-    return ini.Load(Path(param)) && UpdateKnots(ini, true, f);
+    return ini.Load(Path(param)) && UpdateKnots(ini, true, f) && ini.Save();
 }
 
 GDM_EXPORT int GDM_FitFromParamFile(const char *param, int /*DoBatch*/, FPtr f) {
