@@ -29,12 +29,14 @@ namespace GDM_Modeller
         private OpenFileDialog openFileDialog1;
         private SaveFileDialog saveFileDialog1;
         private CheckBox cbUpdateQuants;
+        private bool bShowUpdateCheckBox;
 
         public BatchRun(string sOperation, bool ShowUpdateCheckBox)
         {
             this.InitializeComponent();
             this.Text = sOperation;
             this.cbUpdateQuants.Visible = ShowUpdateCheckBox;
+            this.bShowUpdateCheckBox = ShowUpdateCheckBox;
         }
 
         public string GetLogPath
@@ -62,14 +64,14 @@ namespace GDM_Modeller
         }
 
         /// <summary>
-        /// Reports false whenever the checkbox is hidden, so operations that do not show it never
-        /// receive its default checked state.
+        /// Reports false whenever the operation does not show the checkbox, so it never receives
+        /// the default checked state; it is still read after the dialog has closed.
         /// </summary>
         public bool UpdateQuants
         {
             get
             {
-                if (this.cbUpdateQuants.Visible)
+                if (this.bShowUpdateCheckBox)
                     return this.cbUpdateQuants.Checked;
                 return false;
             }

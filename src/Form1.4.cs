@@ -399,7 +399,6 @@ namespace GDM_Modeller
             this.miBackwardElimination.Size = new System.Drawing.Size(399, 22);
             this.miBackwardElimination.Text = "Perform Backward Elimination of Predictors";
             this.miBackwardElimination.Click += new System.EventHandler(this.miBackwardElimination_Click);
-            this.miBackwardElimination.Click += new System.EventHandler(this.miBackwardElimination_Click);
             // 
             // toolStripSeparator8
             // 

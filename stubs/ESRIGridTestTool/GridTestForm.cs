@@ -62,9 +62,12 @@ namespace ESRIGridTestTool
                 foreach (string key in new[] { "ncols", "nrows", "xllcorner", "yllcorner", "cellsize" })
                 {
                     string a, b;
+                    double x, y;
                     first.TryGetValue(key, out a);
                     h.TryGetValue(key, out b);
-                    if (a != b) differ.Add(key + " " + b + " (first grid " + a + ")");
+                    bool same = double.TryParse(a, NumberStyles.Float, CultureInfo.InvariantCulture, out x)
+                        && double.TryParse(b, NumberStyles.Float, CultureInfo.InvariantCulture, out y) && x == y;
+                    if (!same) differ.Add(key + " " + b + " (first grid " + a + ")");
                 }
                 if (differ.Count > 0)
                 {

@@ -234,8 +234,13 @@ void Ini::RemoveSection(const std::string &sec) {
 
 void Progress(FPtr f, const char *msg, long done, long total) {
     if (!f) return;
-    int pct = total > 0 ? (int)(99.0 * done / total) : 0;
-    f(msg, std::min(pct, 99));
+    static int lastPct = -1;
+    static std::string lastMsg;
+    int pct = std::min(total > 0 ? (int)(99.0 * done / total) : 0, 99);
+    if (pct == lastPct && lastMsg == msg) return;
+    lastPct = pct;
+    lastMsg = msg;
+    f(msg, pct);
 }
 
 double ISpline(double x, const std::vector<double> &knots, int k) {

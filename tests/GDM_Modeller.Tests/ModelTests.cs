@@ -120,6 +120,22 @@ namespace GDM_Modeller.Tests
         }
 
         [Fact]
+        public void BatchRunWithUpdateTickedWritesTheChangedTablesEnds()
+        {
+            string dir = Priv.TempDir();
+            string table = KnownTable(dir);
+            string par = SaveAndFit(RunGDMTab(dir, table), dir);
+            File.AppendAllText(table, "0.5,1,0,0,1,1,-3,1,20,1" + Environment.NewLine);
+            BatchRun brd = new BatchRun("Run multiple GDM models as a batch...", true);
+            brd.Show();
+            brd.Hide();
+            Assert.True(brd.UpdateQuants);
+            Assert.True(Form1.ExtractAndUpdateAllQuantiles(par, false, (s, n) => true));
+            Assert.Equal(-3, Get(par, "PredSplVal1.1"));
+            Assert.Equal(20, Get(par, "PredSplVal1.3"));
+        }
+
+        [Fact]
         public void BatchPredictionChecksColumnsThenPredicts()
         {
             string dir = Priv.TempDir();
