@@ -109,25 +109,27 @@ namespace GDM_Modeller
         {
             int num1 = 0;
             int num2 = 0;
-            StreamReader streamReader = new StreamReader(sTable);
-            // Skips the header row so only sample rows are counted.
-            streamReader.ReadLine();
-            while (!streamReader.EndOfStream)
+            using (StreamReader streamReader = new StreamReader(sTable))
             {
-                string str = streamReader.ReadLine();
-                if (str != null)
+                // Skips the header row so only sample rows are counted.
+                streamReader.ReadLine();
+                while (!streamReader.EndOfStream)
                 {
-                    ++num1;
+                    string str = streamReader.ReadLine();
                     // The first field is the class code; the highest code seen is reported as the
-                    // number of classes, e.g. classes 1, 3 and 7 give 7.
-                    int num3 = Convert.ToInt32(str.Split(",".ToCharArray())[0]);
-                    if (num3 > num2)
+                    // number of classes, e.g. classes 1, 3 and 7 give 7. A blank line or a row
+                    // without a whole-number class is not a sample.
+                    int num3;
+                    if (int.TryParse(str.Split(",".ToCharArray())[0], out num3))
                     {
-                        num2 = num3;
+                        ++num1;
+                        if (num3 > num2)
+                        {
+                            num2 = num3;
+                        }
                     }
                 }
             }
-            streamReader.Close();
             this.tbSamples.Text = num1.ToString();
             this.tbClass.Text = num2.ToString();
         }

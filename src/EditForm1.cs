@@ -54,10 +54,10 @@ namespace GDM_Modeller
 
             if (sPredictor.Equals("Geographic Distance"))
                 m_HaveGeo = true;
-            // This value is overwritten on the next line, so in effect only the presence of a grid
-            // file decides whether the grid option can be picked.
+            // Geographic distance has no grid, so the grid option needs both a predictor and its
+            // grid file.
             rbPred.Enabled =  ! m_HaveGeo;
-            rbPred.Enabled =  HaveGrid();
+            rbPred.Enabled &= HaveGrid();
 
             // Setting Checked here fires the CheckedChanged handler, which for rbData rescans the
             // whole table, and for rbPred reads the grid, before the dialog is shown. rbData is
@@ -106,7 +106,7 @@ namespace GDM_Modeller
             if (sPredictor.Equals("Geographic Distance"))
                 m_HaveGeo = true;
             rbPred.Enabled =  ! m_HaveGeo;
-            rbPred.Enabled =  HaveGrid();
+            rbPred.Enabled &= HaveGrid();
 
 
             // Fires rbUser_CheckedChanged, which shows the boxes and copies tbMin and tbMax into
@@ -639,38 +639,39 @@ namespace GDM_Modeller
             // Each data row yields two values for this predictor: column 6 + (m_Index - 1), and
             // the same column shifted by m_Preds, so one scan covers both ends of each pair. With
             // m_Preds = 4 and m_Index = 2 that is columns 7 and 11 (zero based).
-            StreamReader srTable = new StreamReader(m_TablePath);
-            String line = srTable.ReadLine();       // header
-            while (! srTable.EndOfStream )
+            using (StreamReader srTable = new StreamReader(m_TablePath))
             {
-                ++n;
-                
-                if (n % 10000 == 0)
+                String line = srTable.ReadLine();       // header
+                while (! srTable.EndOfStream )
                 {
-                    // Progress is only a heartbeat: it climbs by one every 10000 rows and wraps
-                    // from 100 back to 1, so it never reports a real percentage of the file.
-                    if (++nProgress > 100) nProgress = 1;
-                    m_fptr("Extracting Min,Max Values From Data...", nProgress);
-                }
+                    ++n;
+                
+                    if (n % 10000 == 0)
+                    {
+                        // Progress is only a heartbeat: it climbs by one every 10000 rows and wraps
+                        // from 100 back to 1, so it never reports a real percentage of the file.
+                        if (++nProgress > 100) nProgress = 1;
+                        m_fptr("Extracting Min,Max Values From Data...", nProgress);
+                    }
 
-                line    = srTable.ReadLine();
-                string [] words = line.Split(",\n".ToCharArray());
+                    line    = srTable.ReadLine();
+                    string [] words = line.Split(",\n".ToCharArray());
                 
-                dValue  = Convert.ToDouble(words[(m_Index - 1) + 6]);
-                if (dValue < dMin) 
-                    dMin = dValue;
-                if (dValue > dMax) 
-                    dMax = dValue;     
+                    dValue  = Convert.ToDouble(words[(m_Index - 1) + 6]);
+                    if (dValue < dMin) 
+                        dMin = dValue;
+                    if (dValue > dMax) 
+                        dMax = dValue;     
                 
-                // The second value sits exactly m_Preds columns after the first, so NumPredictors
-                // in the parameter file must match the table layout or the wrong column is read.
-                dValue  = Convert.ToDouble(words[(m_Index - 1) + 6 + m_Preds]);
-                if (dValue < dMin) 
-                    dMin = dValue;
-                if (dValue > dMax) 
-                    dMax = dValue;     
+                    // The second value sits exactly m_Preds columns after the first, so NumPredictors
+                    // in the parameter file must match the table layout or the wrong column is read.
+                    dValue  = Convert.ToDouble(words[(m_Index - 1) + 6 + m_Preds]);
+                    if (dValue < dMin) 
+                        dMin = dValue;
+                    if (dValue > dMax) 
+                        dMax = dValue;     
+                }
             }
-            srTable.Close();           
 
             m_fptr("Ready...", 0);
         }
@@ -690,48 +691,49 @@ namespace GDM_Modeller
 
             m_fptr("Extracting Min,Max Values From Data...", 0);
             
-            StreamReader srTable = new StreamReader(m_TablePath);
-            String      line = srTable.ReadLine();       // header
-            
-            double      dMinGeo = double.MaxValue;
-            double      dMaxGeo = double.MinValue;
-            while (! srTable.EndOfStream )
+            using (StreamReader srTable = new StreamReader(m_TablePath))
             {
-                ++n;
-                
-                if (n % 10000 == 0)
+                String      line = srTable.ReadLine();       // header
+            
+                double      dMinGeo = double.MaxValue;
+                double      dMaxGeo = double.MinValue;
+                while (! srTable.EndOfStream )
                 {
-                    if (++nProgress > 100)
-                        nProgress = 1;
-                    m_fptr("Extracting Min,Max Values From Data...", nProgress);
+                    ++n;
+                
+                    if (n % 10000 == 0)
+                    {
+                        if (++nProgress > 100)
+                            nProgress = 1;
+                        m_fptr("Extracting Min,Max Values From Data...", nProgress);
+                    }
+
+                    line                = srTable.ReadLine();
+                    string[] words      = line.Split(",\n".ToCharArray());
+
+                    double dLatFrom     = Convert.ToDouble(words[2]);
+                    double dLonFrom     = Convert.ToDouble(words[3]);
+                    double dLatTo       = Convert.ToDouble(words[4]);
+                    double dLonTo       = Convert.ToDouble(words[5]);
+                    // Taking the absolute value is not needed for the square but keeps both
+                    // differences non-negative; no wrap across the antimeridian is applied.
+                    double dX           = Math.Abs(dLonTo - dLonFrom);
+                    double dY           = Math.Abs(dLatTo - dLatFrom);
+                    double dDistance    = Math.Sqrt(dX * dX + dY * dY);
+
+                    if (dDistance       < dMinGeo)	
+                        dMinGeo         = dDistance;
+
+                    if (dDistance       > dMaxGeo)
+                        dMaxGeo         = dDistance;
                 }
 
-                line                = srTable.ReadLine();
-                string[] words      = line.Split(",\n".ToCharArray());
+                // With no data rows these stay at the seeds, so the caller would show double.MaxValue
+                // as minimum and double.MinValue as maximum.
+                dMin                    = dMinGeo;
+                dMax                    = dMaxGeo;
 
-                double dLatFrom     = Convert.ToDouble(words[2]);
-                double dLonFrom     = Convert.ToDouble(words[3]);
-                double dLatTo       = Convert.ToDouble(words[4]);
-                double dLonTo       = Convert.ToDouble(words[5]);
-                // Taking the absolute value is not needed for the square but keeps both
-                // differences non-negative; no wrap across the antimeridian is applied.
-                double dX           = Math.Abs(dLonTo - dLonFrom);
-                double dY           = Math.Abs(dLatTo - dLatFrom);
-                double dDistance    = Math.Sqrt(dX * dX + dY * dY);
-
-                if (dDistance       < dMinGeo)	
-                    dMinGeo         = dDistance;
-
-                if (dDistance       > dMaxGeo)
-                    dMaxGeo         = dDistance;
             }
-
-            // With no data rows these stay at the seeds, so the caller would show double.MaxValue
-            // as minimum and double.MinValue as maximum.
-            dMin                    = dMinGeo;
-            dMax                    = dMaxGeo;
-
-            srTable.Close();
             m_fptr("Ready...", 0);
         }
 

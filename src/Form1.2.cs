@@ -33,51 +33,52 @@ namespace GDM_Modeller
 
             UpdateProgress("Extracting SXS richness scores...", 0);
 
-            StreamReader sr = new StreamReader(sFile);
-            // The first line is a header and is read only to skip it; every later line is one
-            // site.
-            string sLine = sr.ReadLine();
-            while (!sr.EndOfStream)
+            using (StreamReader sr = new StreamReader(sFile))
             {
-                // Progress is reported once per 100 rows, and the value wraps back to 1 after 100
-                // because the bar is only updated for values below 100.
-                if (0 == (++nCount % 100))
+                // The first line is a header and is read only to skip it; every later line is one
+                // site.
+                string sLine = sr.ReadLine();
+                while (!sr.EndOfStream)
                 {
-                    if (++nInd > 100) nInd = 1;
-
-                    UpdateProgress("Extracting SXS richness scores...", nInd);
-                }
-
-                sLine = sr.ReadLine();
-
-                string[] tmp = sLine.Split(",\n".ToCharArray());
-
-                nScore = 0;
-                // The first two columns are skipped, so only the species columns from index 2 on
-                // count toward the score. Each must parse as an integer, so a blank or decimal
-                // cell throws here.
-                for (int n = 2; n < tmp.Length; n++)
-                {
-                    nScore = nScore + Convert.ToInt32(tmp[n]);
-                }
-                // An existing count is incremented by removing the key and adding it again with
-                // the next value; a new score starts at 1.
-                if (mySD.ContainsKey(nScore))
-                {
-                    int nVal = 0;
-
-                    if (mySD.TryGetValue(nScore, out nVal))
+                    // Progress is reported once per 100 rows, and the value wraps back to 1 after 100
+                    // because the bar is only updated for values below 100.
+                    if (0 == (++nCount % 100))
                     {
-                        mySD.Remove(nScore);
-                        mySD.Add(nScore, ++nVal);
+                        if (++nInd > 100) nInd = 1;
+
+                        UpdateProgress("Extracting SXS richness scores...", nInd);
+                    }
+
+                    sLine = sr.ReadLine();
+
+                    string[] tmp = sLine.Split(",\n".ToCharArray());
+
+                    nScore = 0;
+                    // The first two columns are skipped, so only the species columns from index 2 on
+                    // count toward the score. Each must parse as an integer, so a blank or decimal
+                    // cell throws here.
+                    for (int n = 2; n < tmp.Length; n++)
+                    {
+                        nScore = nScore + Convert.ToInt32(tmp[n]);
+                    }
+                    // An existing count is incremented by removing the key and adding it again with
+                    // the next value; a new score starts at 1.
+                    if (mySD.ContainsKey(nScore))
+                    {
+                        int nVal = 0;
+
+                        if (mySD.TryGetValue(nScore, out nVal))
+                        {
+                            mySD.Remove(nScore);
+                            mySD.Add(nScore, ++nVal);
+                        }
+                    }
+                    else
+                    {
+                        mySD.Add(nScore, 1);
                     }
                 }
-                else
-                {
-                    mySD.Add(nScore, 1);
-                }
             }
-            sr.Close();
 
             UpdateProgress("Ready", 0);
 
@@ -367,11 +368,17 @@ namespace GDM_Modeller
                 saveCursor = this.Cursor;
                 this.Cursor = Cursors.WaitCursor;
                 // Counting the rows and min/max scans read the whole table, which can take a
-                // while. The wait cursor is restored only if none of them throws.
-                this.NumTableRows = CountCompositeTableRows(tbTablePath.Text);
-                this.tbSitePairs.Text = NumTableRows.ToString();
-                UpdatePredictorListView(openFileDialog1.FileName);
-                this.Cursor = saveCursor;
+                // while. The wait cursor is restored even if one of them throws.
+                try
+                {
+                    this.NumTableRows = CountCompositeTableRows(tbTablePath.Text);
+                    this.tbSitePairs.Text = NumTableRows.ToString();
+                    UpdatePredictorListView(openFileDialog1.FileName);
+                }
+                finally
+                {
+                    this.Cursor = saveCursor;
+                }
             }
         }
 
@@ -478,29 +485,30 @@ namespace GDM_Modeller
 
             fptr("Extracting Min,Max Values From " + Name, 0);
 
-            StreamReader reader = new StreamReader(sTable);
-            string sBuf = reader.ReadLine();
-            while (!reader.EndOfStream)
+            using (StreamReader reader = new StreamReader(sTable))
             {
-                ++nInd;
-                if (0 == (nInd % 10000))
+                string sBuf = reader.ReadLine();
+                while (!reader.EndOfStream)
                 {
-                    if (++nCount > 100) nCount = 1;
+                    ++nInd;
+                    if (0 == (nInd % 10000))
+                    {
+                        if (++nCount > 100) nCount = 1;
 
-                    fptr("Extracting Min,Max Values From " + Name, nCount);
+                        fptr("Extracting Min,Max Values From " + Name, nCount);
+                    }
+
+                    sBuf = reader.ReadLine();
+                    string[] tmp = sBuf.Split(",\n".ToCharArray());
+                    dVal = Convert.ToDouble(tmp[nIndex - 1 + LEADING_COLUMNS]);
+                    if (dVal < dMin) dMin = dVal;
+                    if (dVal > dMax) dMax = dVal;
+                    dVal = Convert.ToDouble(tmp[nIndex - 1 + LEADING_COLUMNS + nPreds]);
+                    if (dVal < dMin) dMin = dVal;
+                    if (dVal > dMax) dMax = dVal;
                 }
 
-                sBuf = reader.ReadLine();
-                string[] tmp = sBuf.Split(",\n".ToCharArray());
-                dVal = Convert.ToDouble(tmp[nIndex - 1 + LEADING_COLUMNS]);
-                if (dVal < dMin) dMin = dVal;
-                if (dVal > dMax) dMax = dVal;
-                dVal = Convert.ToDouble(tmp[nIndex - 1 + LEADING_COLUMNS + nPreds]);
-                if (dVal < dMin) dMin = dVal;
-                if (dVal > dMax) dMax = dVal;
             }
-
-            reader.Close();
 
             fptr("Ready...", 0);
         }
@@ -518,41 +526,42 @@ namespace GDM_Modeller
 
             fptr("Extracting Min and Max Geographic Distance Values From Data...", 0);
 
-            StreamReader reader = new StreamReader(sTable);
-            string sBuf = reader.ReadLine();
-            double dMinTmp = double.MaxValue;
-            double dMaxTmp = double.MinValue;
-            while (!reader.EndOfStream)
+            using (StreamReader reader = new StreamReader(sTable))
             {
-                ++nInd;
-                if (0 == (nInd % 10000))
+                string sBuf = reader.ReadLine();
+                double dMinTmp = double.MaxValue;
+                double dMaxTmp = double.MinValue;
+                while (!reader.EndOfStream)
                 {
-                    if (++nCount > 100) nCount = 1;
+                    ++nInd;
+                    if (0 == (nInd % 10000))
+                    {
+                        if (++nCount > 100) nCount = 1;
 
-                    fptr("Extracting Min and Max Geographic Distance Values From Data...", nCount);
+                        fptr("Extracting Min and Max Geographic Distance Values From Data...", nCount);
+                    }
+
+                    sBuf = reader.ReadLine();
+                    string[] tmp = sBuf.Split(",\n".ToCharArray());
+                    double x0 = Convert.ToDouble(tmp[X0_COL]);
+                    double y0 = Convert.ToDouble(tmp[Y0_COL]);
+                    double x1 = Convert.ToDouble(tmp[X1_COL]);
+                    double y1 = Convert.ToDouble(tmp[Y1_COL]);
+
+                    double dx = Math.Abs(x1 - x0);
+                    double dy = Math.Abs(y1 - y0);
+                    double dGeogDist = Math.Sqrt(dx * dx + dy * dy);
+
+                    if (dGeogDist < dMinTmp) dMinTmp = dGeogDist;
+                    if (dGeogDist > dMaxTmp) dMaxTmp = dGeogDist;
                 }
 
-                sBuf = reader.ReadLine();
-                string[] tmp = sBuf.Split(",\n".ToCharArray());
-                double x0 = Convert.ToDouble(tmp[X0_COL]);
-                double y0 = Convert.ToDouble(tmp[Y0_COL]);
-                double x1 = Convert.ToDouble(tmp[X1_COL]);
-                double y1 = Convert.ToDouble(tmp[Y1_COL]);
-
-                double dx = Math.Abs(x1 - x0);
-                double dy = Math.Abs(y1 - y0);
-                double dGeogDist = Math.Sqrt(dx * dx + dy * dy);
-
-                if (dGeogDist < dMinTmp) dMinTmp = dGeogDist;
-                if (dGeogDist > dMaxTmp) dMaxTmp = dGeogDist;
+                // Progress is sent at 99 rather than 100 because UpdateProgress ignores values of 100
+                // or more.
+                fptr("Extracting Min and Max Geographic Distance Values From Data...", 99);
+                dMin = dMinTmp;
+                dMax = dMaxTmp;
             }
-
-            // Progress is sent at 99 rather than 100 because UpdateProgress ignores values of 100
-            // or more.
-            fptr("Extracting Min and Max Geographic Distance Values From Data...", 99);
-            dMin = dMinTmp;
-            dMax = dMaxTmp;
-            reader.Close();
 
             fptr("Ready...", 0);
         }
@@ -697,10 +706,9 @@ namespace GDM_Modeller
                     dtFinish = System.DateTime.Now;
                     TimeSpan ts = (dtFinish - dtStart);
                     string sTime;
-                    // The time message uses Minutes and Seconds only, so hours are dropped. Runs
-                    // of 2 minutes or more are shown as whole minutes.
-                    if (ts.Minutes < 2) sTime = "Created Table " + System.IO.Path.GetFileName(this.tbCoreCompositeOut.Text) + " in " + ((dtFinish - dtStart).Minutes * 60 + (dtFinish - dtStart).Seconds).ToString() + " seconds.";
-                    else sTime = "Created Table " + System.IO.Path.GetFileName(this.tbCoreCompositeOut.Text) + " in " + (dtFinish - dtStart).Minutes.ToString() + " minutes.";
+                    // Runs of 2 minutes or more are shown as whole minutes.
+                    if (ts.TotalMinutes < 2) sTime = "Created Table " + System.IO.Path.GetFileName(this.tbCoreCompositeOut.Text) + " in " + ((dtFinish - dtStart).Minutes * 60 + (dtFinish - dtStart).Seconds).ToString() + " seconds.";
+                    else sTime = "Created Table " + System.IO.Path.GetFileName(this.tbCoreCompositeOut.Text) + " in " + ((int)(dtFinish - dtStart).TotalMinutes).ToString() + " minutes.";
 
                     if (status)
                         MessageBox.Show("Successful " + sTime, "Perform Create Core Table");
@@ -868,10 +876,14 @@ namespace GDM_Modeller
                     string sTmpSxS = Path.GetDirectoryName(tbCoreCompositeOut.Text) + "\\tmpSxS.csv";
 
                     bool status = MaskSiteBySpeciesTable(tbInputTable.Text, sTmpSxS, tbMask.Text, cbAggregate.Checked, fAllowCancel);
+                    if (!status)
+                    {
+                        MessageBox.Show("MaskSiteBySpeciesTable Failed", "Run GDM");
+                        return false;
+                    }
 
-                    // The masking status is overwritten without being checked, so the temp table's
-                    // type is tested whether or not masking succeeded. Tables with decimals take
-                    // the abundance build, which ignores the richness box.
+                    // Tables with decimals take the abundance build, which ignores the richness
+                    // box.
                     if (IsSxSDataFloatingPoint(sTmpSxS))
                     {
                         status = CreateCompositeFromSiteBySpeciesAbundance(sTmpSxS, tbCoreCompositeOut.Text, this.GetWeightingType(), fAllowCancel);
@@ -936,8 +948,8 @@ namespace GDM_Modeller
             dtFinish = System.DateTime.Now;
             TimeSpan ts = (dtFinish - dtStart);
             string sTime;
-            if (ts.Minutes < 2) sTime = "Extract Predictors in " + ((dtFinish - dtStart).Minutes * 60 + (dtFinish - dtStart).Seconds).ToString() + " seconds.";
-            else sTime = "Extract Predictors in " + (dtFinish - dtStart).Minutes.ToString() + " minutes.";
+            if (ts.TotalMinutes < 2) sTime = "Extract Predictors in " + ((dtFinish - dtStart).Minutes * 60 + (dtFinish - dtStart).Seconds).ToString() + " seconds.";
+            else sTime = "Extract Predictors in " + ((int)(dtFinish - dtStart).TotalMinutes).ToString() + " minutes.";
             if (status)
                 MessageBox.Show(sTime, "INFO");
             else MessageBox.Show("Failed to " + sTime, "INFO");

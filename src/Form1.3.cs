@@ -25,9 +25,9 @@ namespace GDM_Modeller {
                 //need to clear the view to start off with
                 lvPredictors.Items.Clear ();
                 int NumEnv1 = ProfileString.GetProfileInt ("PREDICTORS", "NumPredictors", sPath);
-                // The loop starts at 1 and stops before NumEnv1, so with NumPredictors=4 only
-                // EnvGrid1..EnvGrid3 are listed.
-                for (int i = 1; i < NumEnv1; i++) {
+                // EnvGrid1..EnvGrid<NumPredictors> are listed, as WriteParameterFileForAddPreds
+                // numbers them.
+                for (int i = 1; i <= NumEnv1; i++) {
                     ListViewItem d = new ListViewItem ();
                     string sTestPath = ProfileString.GetProfileString ("PREDICTORS", "EnvGrid" + i.ToString (), sPath);
                     d.Text = Path.GetFileNameWithoutExtension (sTestPath);
@@ -465,9 +465,7 @@ namespace GDM_Modeller {
             int NumFGrids;
             NumFGrids = Convert.ToInt32 (ProfileString.GetProfileString ("PREDICTORS", "NumPredictors", sPath));//170306 changed GridCount to NumPredictors
             int CountGrids = 0;
-            // The loop stops before NumPredictors, the same as the Add Predictors listing, so the
-            // last PredTran key is never checked.
-            for (int j = 1; j < NumFGrids; j++) { //170629
+            for (int j = 1; j <= NumFGrids; j++) { //170629
                 string sPredGrids = ProfileString.GetProfileString ("TRANSPREDS", "PredTran" + j.ToString (), sPath);
                 // Both the .hdr header and the .flt data file must be present for a grid to count.
                 if (File.Exists (sPredGrids + ".hdr") && File.Exists (sPredGrids + ".flt"))
@@ -498,7 +496,7 @@ namespace GDM_Modeller {
                 }
             }
             int NumFGrids = Convert.ToInt32 (ProfileString.GetProfileString ("PREDICTORS", "NumPredictors", sPath));//170306 changed GridCount to NumPredictors
-            for (int j = 1; j < NumFGrids; j++) {//170629
+            for (int j = 1; j <= NumFGrids; j++) {//170629
                 string sPredGrids = ProfileString.GetProfileString ("TRANSPREDS", "PredTran" + j.ToString (), sPath);
                 if (File.Exists (sPredGrids + ".hdr") && File.Exists (sPredGrids + ".flt"))
                     return sPredGrids;
@@ -738,34 +736,34 @@ namespace GDM_Modeller {
                     sTabPath = mffbatch.GetInputTableAt (i);
                     soutPath = mffbatch.GetOutputTableAt (i);
                     // The log is opened in append mode here, so an earlier log at this path keeps
-                    // its old entries.
-                    StreamWriter sw = new StreamWriter (LogFilePath, true);
-                    sw.WriteLine ();
-                    sw.WriteLine ("////////////////////////////////////////////////////////////////////////////////////////////////////////////////////////////////");
-                    sw.WriteLine ("GDM Batch Prediction started on " + System.DateTime.Now.ToString ());
-                    sw.WriteLine ();
-                    DateTime ts, te;
-                    // A model is only predicted when the input table carries every predictor the
-                    // model needs; otherwise the log records it as missing predictors.
-                    if (DataHasAllPreds (sModelPath, sTabPath)) {
-                        ts = System.DateTime.Now;
-                        if (GDM_PredictFromParamFile (sModelPath, sTabPath, soutPath, fpt)) {
-                            te = System.DateTime.Now;
-                            sw.WriteLine ("Successful GDM Prediction in " + (te - ts).TotalSeconds.ToString () + " seconds");
-                            sw.WriteLine ("Model_Path: " + sModelPath);
-                            sw.WriteLine ("Input Table: " + sTabPath);
-                            sw.WriteLine ("Output Prediction: " + soutPath);
-                            sw.WriteLine ();
+                    // its old entries, and closed even when this item throws.
+                    using (StreamWriter sw = new StreamWriter (LogFilePath, true)) {
+                        sw.WriteLine ();
+                        sw.WriteLine ("////////////////////////////////////////////////////////////////////////////////////////////////////////////////////////////////");
+                        sw.WriteLine ("GDM Batch Prediction started on " + System.DateTime.Now.ToString ());
+                        sw.WriteLine ();
+                        DateTime ts, te;
+                        // A model is only predicted when the input table carries every predictor the
+                        // model needs; otherwise the log records it as missing predictors.
+                        if (DataHasAllPreds (sModelPath, sTabPath)) {
+                            ts = System.DateTime.Now;
+                            if (GDM_PredictFromParamFile (sModelPath, sTabPath, soutPath, fpt)) {
+                                te = System.DateTime.Now;
+                                sw.WriteLine ("Successful GDM Prediction in " + (te - ts).TotalSeconds.ToString () + " seconds");
+                                sw.WriteLine ("Model_Path: " + sModelPath);
+                                sw.WriteLine ("Input Table: " + sTabPath);
+                                sw.WriteLine ("Output Prediction: " + soutPath);
+                                sw.WriteLine ();
+                            }
+                            else {
+                                sw.WriteLine ("Unsuccessful Prediction From Parameter File: " + sModelPath);
+                            }
                         }
                         else {
-                            sw.WriteLine ("Unsuccessful Prediction From Parameter File: " + sModelPath);
+                            sw.WriteLine ("Unsuccessful Predict, Data has missing predictors: " + sTabPath);
                         }
+                        sw.WriteLine ();
                     }
-                    else {
-                        sw.WriteLine ("Unsuccessful Predict, Data has missing predictors: " + sTabPath);
-                    }
-                    sw.WriteLine ();
-                    sw.Close ();
                 }
                 this.Cursor = curs;
             }

@@ -22,41 +22,42 @@ namespace GDM_Modeller
      string InTablePath = multiFileBatchDlg.GetInputTableAt(i);
      string OutputPath = multiFileBatchDlg.GetOutputTableAt(i);
      // The log file is reopened in append mode for each batch item and closed at the end of that
-     // item, so entries written for earlier items stay on disk if a later one throws.
-     StreamWriter sr = new StreamWriter(LogPath,true);//open for output with data appending
-     sr.WriteLine();
-     sr.WriteLine("////////////////////////////////////////////////////////////////////////////////////////////////////////////////////////////////");
-     sr.WriteLine("GDM Classification started on "+DateTime.Now.ToString());
-     sr.WriteLine();
-
-     // A table that fails the header check is logged and skipped without calling the prediction,
-     // and the loop moves on to the next item.
-     if(DataHasAllPreds(ModelPath,InTablePath))
+     // item, even when it throws, so the entries written so far stay on disk.
+     using (StreamWriter sr = new StreamWriter(LogPath,true)) //open for output with data appending
      {
-      DateTime t0,t1;
-      t0=DateTime.Now;
-      bool OK = GDM_PredictFromParamFile(ModelPath,InTablePath,OutputPath,new FPtr(UpdateProgress));
-      if(OK)
+      sr.WriteLine();
+      sr.WriteLine("////////////////////////////////////////////////////////////////////////////////////////////////////////////////////////////////");
+      sr.WriteLine("GDM Classification started on "+DateTime.Now.ToString());
+      sr.WriteLine();
+
+      // A table that fails the header check is logged and skipped without calling the prediction,
+      // and the loop moves on to the next item.
+      if(DataHasAllPreds(ModelPath,InTablePath))
       {
-       t1 = DateTime.Now;
-       sr.WriteLine("Successful GDM Prediction in "+(t1-t0).TotalSeconds.ToString()+" seconds");
-       sr.WriteLine("Model_Path: "+ModelPath);
-       sr.WriteLine("Input Table: "+InTablePath);
-       sr.WriteLine("Output Prediction: "+OutputPath);
-       sr.WriteLine();
+       DateTime t0,t1;
+       t0=DateTime.Now;
+       bool OK = GDM_PredictFromParamFile(ModelPath,InTablePath,OutputPath,new FPtr(UpdateProgress));
+       if(OK)
+       {
+        t1 = DateTime.Now;
+        sr.WriteLine("Successful GDM Prediction in "+(t1-t0).TotalSeconds.ToString()+" seconds");
+        sr.WriteLine("Model_Path: "+ModelPath);
+        sr.WriteLine("Input Table: "+InTablePath);
+        sr.WriteLine("Output Prediction: "+OutputPath);
+        sr.WriteLine();
+       }
+       else
+       {
+        sr.WriteLine("Unsuccessful Prediction From Parameter File: "+ModelPath);
+       }
       }
       else
       {
-       sr.WriteLine("Unsuccessful Prediction From Parameter File: "+ModelPath);
+       sr.WriteLine("Unsuccessful Predict, Data has missing predictors: "+InTablePath);
       }
-     }
-     else
-     {
-      sr.WriteLine("Unsuccessful Predict, Data has missing predictors: "+InTablePath);
-     }
      
-     sr.WriteLine();
-     sr.Close();
+      sr.WriteLine();
+     }
     }
     // The cursor is restored only after every item has run. An exception inside the loop leaves
     // the wait cursor showing.
@@ -104,11 +105,12 @@ namespace GDM_Modeller
   bool DataHasAllPreds(string GDModelPath, string InTablePath)
   {//input table needs to be composite table with a set of X-vars: main and correlates (S1,S2, and S3) variables for every present predictor.
    bool OK=true;
-   // Only the first line is read. An empty file gives a null line, and the Split below then
-   // throws.
+   // Only the first line is read. An empty file has no header, so it lacks every predictor.
    StreamReader sr = new StreamReader(InTablePath);
    string line = sr.ReadLine();
    sr.Close();
+   if(line == null)
+    return false;
 
    // Splits on comma and newline only, so a quoted header or a trailing carriage return stays part
    // of the column name and the Contains match fails.
@@ -121,10 +123,9 @@ namespace GDM_Modeller
    }
    ArrayList MainVars = new ArrayList();
    ArrayList SumVars = new ArrayList();
-   // The loop starts at 1, so predictor index 0 is never checked. With NumPredictors = 4, keys
-   // UseEnv1 to UseEnv3 are read.
+   // Predictors are numbered from 1: with NumPredictors = 4, keys UseEnv1 to UseEnv4 are read.
    int n = ProfileString.GetProfileInt("PREDICTORS", "NumPredictors", GDModelPath);//num predictors in model (incl. coords).
-   for(int i=1;i<n;i++)
+   for(int i=1;i<=n;i++)
    {
     if(ProfileString.GetProfileInt("PREDICTORS", "UseEnv"+i, GDModelPath)==1)
     {
@@ -299,12 +300,11 @@ namespace GDM_Modeller
 
     DateTime t1 = DateTime.Now;
     string msg;
-    // (t1-t0).Minutes is only the minutes part of the span, so any hour part is dropped. A run of
-    // 1 min 30 s reports "90 seconds", and from 2 minutes on only whole minutes are shown.
-    if((t1-t0).Minutes<2)
+    // A run of 1 min 30 s reports "90 seconds", and from 2 minutes on only whole minutes are shown.
+    if((t1-t0).TotalMinutes<2)
      msg = "classification for "+FilePath+" in "+((t1-t0).Minutes*60+(t1-t0).Seconds).ToString()+" seconds.";
     else
-     msg = "classification for "+FilePath+" in "+(t1-t0).Minutes.ToString()+" minutes.";
+     msg = "classification for "+FilePath+" in "+((int)(t1-t0).TotalMinutes).ToString()+" minutes.";
     if(OK)
      System.Windows.Forms.MessageBox.Show("Successful "+msg, "GDM Unsupervised Classification");
     else
@@ -492,10 +492,10 @@ namespace GDM_Modeller
     bool OK = DoStandardGDMDensity(ParameterFilePath,SubDomainPath,dlg.GetOutPath,Path.ChangeExtension(dlg.GetSamplePath,".csv"),dlg.GetNumSamples,dlg.GetNearest,GetDensityCutoff(dlg.GetCutpoint,dlg.GetNearest),dlg.GetSOS,DateTime.Now.ToString(),fptr);
     DateTime t1 = DateTime.Now;
     string msg;
-    if((t1-t0).Minutes<2)
+    if((t1-t0).TotalMinutes<2)
      msg = "creation of "+dlg.GetOutPath+" in "+((t1-t0).Minutes*60+(t1-t0).Seconds).ToString()+" seconds.";
     else
-     msg = "creation for "+dlg.GetOutPath+" in "+(t1-t0).Minutes.ToString()+" minutes.";
+     msg = "creation for "+dlg.GetOutPath+" in "+((int)(t1-t0).TotalMinutes).ToString()+" minutes.";
     if(OK)
      System.Windows.Forms.MessageBox.Show("Successfull "+msg, "Create GDM Density Grid");
     else
@@ -598,10 +598,10 @@ namespace GDM_Modeller
     bool OK = CreateClassTrainingTable(ParameterFilePath, SubDomainPath, FilePath, nSamp,fptr);
     DateTime t1 = DateTime.Now;
     string msg;
-    if((t1-t0).Minutes<2)
+    if((t1-t0).TotalMinutes<2)
      msg = "classification for "+FilePath+" in "+((t1-t0).Minutes*60+(t1-t0).Seconds).ToString()+" seconds.";
     else
-     msg = "classification for "+FilePath+" in "+(t1-t0).Minutes.ToString()+" minutes.";
+     msg = "classification for "+FilePath+" in "+((int)(t1-t0).TotalMinutes).ToString()+" minutes.";
     if(OK)
      System.Windows.Forms.MessageBox.Show("Successful Training Sample Table Creation "+msg, "Create Training Class Sample Table");
     else
@@ -668,10 +668,10 @@ namespace GDM_Modeller
     bool OK = ClassifyFromTable(ParameterFilePath,TablePath,nSamp,nPreds,SubDomainPath,FilePath,fptr);
     DateTime t1 = DateTime.Now;
     string msg;
-    if((t1-t0).Minutes<2)
+    if((t1-t0).TotalMinutes<2)
      msg = "classification for "+FilePath+" in "+((t1-t0).Minutes*60+(t1-t0).Seconds).ToString()+" seconds.";
     else
-     msg = "classification for "+FilePath+" in "+(t1-t0).Minutes.ToString()+" minutes.";
+     msg = "classification for "+FilePath+" in "+((int)(t1-t0).TotalMinutes).ToString()+" minutes.";
     if(OK)
      System.Windows.Forms.MessageBox.Show("Successful Training Sample Table Creation "+msg, "Create Training Class Sample Table");
     else

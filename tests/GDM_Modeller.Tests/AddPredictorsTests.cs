@@ -31,6 +31,10 @@ namespace GDM_Modeller.Tests
             Assert.Equal(rain, ProfileString.GetProfileString("PREDICTORS", "EnvGrid1", par).Replace('\\', '/'));
             Assert.Equal(2, ProfileString.GetProfileInt("PREDICTORS", "PredType2", par));
             Assert.Equal(lookup, ProfileString.GetProfileString("PREDICTORS", "CatLookup2", par));
+            Form1 loaded = new Form1();
+            Priv.Set(loaded, "ViewState", Form1.viewState.vsAddPred);
+            Priv.Call(loaded, "LoadParametersToInterface", par, false);
+            Assert.Equal(2, Priv.Get<ListView>(loaded, "lvPredictors").Items.Count);
             Assert.True(Form1.ExtractPredictors(par, false, (s, n) => true));
 
             string[] lines = File.ReadAllLines(output);

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.IO;
 using System.Windows.Forms;
 using Xunit;
@@ -51,6 +52,13 @@ namespace GDM_Modeller.Tests
             Assert.Equal(1 - 3.0 / 7, TestData.Cell(output, 1, 0), 6);
             Assert.Equal("1", TestData.ReadRow(output, 1)[1]);
             Assert.False(File.Exists(Path.Combine(dir, "tmpSxS.csv")));
+
+            // A mask the engine cannot read stops the build with a message.
+            File.WriteAllText(mask + ".flt", "");
+            List<string> captions = new List<string>();
+            using (Priv.AnswerMessageBoxes(captions))
+                Assert.False((bool)Priv.Call(form, "PerformCreateCoreTable"));
+            Assert.Equal(new[] { "Run GDM" }, captions);
         }
 
         [Fact]

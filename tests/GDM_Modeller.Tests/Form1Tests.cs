@@ -70,7 +70,7 @@ namespace GDM_Modeller.Tests
         public void DataHasAllPredsNeedsBothColumnsOfEachUsedPredictor()
         {
             string dir = Priv.TempDir();
-            string model = Priv.Write(dir, "m.txt", "[PREDICTORS]", "NumPredictors=3", "EnvTab1=S1_rain", "EnvTab2=S1_temp", "UseEnv1=1", "UseEnv2=1");
+            string model = Priv.Write(dir, "m.txt", "[PREDICTORS]", "NumPredictors=2", "EnvTab1=S1_rain", "EnvTab2=S1_temp", "UseEnv1=1", "UseEnv2=1");
             string full = CompositeTable(dir);
             string missing = Priv.Write(dir, "missing.csv", "Response,Weights,X0,Y0,X1,Y1,S1_rain,S2_rain", "0.5,1,0,0,3,4,10,30");
             Form1 form = new Form1();

@@ -143,6 +143,7 @@ namespace GDM_Modeller.Tests
             string table = Path.Combine(dir, "known.csv");
             Form1 form = new Form1();
             Assert.True((bool)Priv.Call(form, "DataHasAllPreds", par, table));
+            Assert.False((bool)Priv.Call(form, "DataHasAllPreds", par, Priv.Write(dir, "empty.csv")));
             string output = Path.Combine(dir, "pred.csv");
             Assert.True(Form1.GDM_PredictFromParamFile(par, table, output, (s, n) => true));
             Assert.Equal("X0,Y0,X1,Y1,PredictedEcoDist,PredictedDissimilarity", File.ReadAllLines(output)[0]);

@@ -118,6 +118,11 @@ namespace GDM_Modeller.Tests
             Assert.Equal("Class,X,Y,rain_Tran,temp_Tran", File.ReadAllLines(table)[0]);
             ClassifyFromTableDlg dlg = new ClassifyFromTableDlg(par);
             Priv.Get<TextBox>(dlg, "tbTablePath").Text = table;
+            // A trailing blank line is not a sample.
+            File.AppendAllText(table, "\n");
+            Priv.Call(dlg, "SetMetrics", table);
+            Assert.Equal("4", Priv.Get<TextBox>(dlg, "tbSamples").Text);
+            Assert.Equal("4", Priv.Get<TextBox>(dlg, "tbClass").Text);
             Assert.True(Form1.ClassifyFromTable(par, table, 4, dlg.getNumPreds, ValidTransform(par), "FromTable", Quiet));
             // Samples 0, 16, 32, 48 of the cells are rows 1 to 4.
             float[] classes = Cells(Path.Combine(dir, "FromTable"));

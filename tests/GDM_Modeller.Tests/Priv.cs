@@ -1,6 +1,8 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
+using System.Windows.Forms;
 
 namespace GDM_Modeller.Tests
 {
@@ -34,6 +36,29 @@ namespace GDM_Modeller.Tests
         public static void Set(object o, string name, object value)
         {
             o.GetType().GetField(name, ALL).SetValue(o, value);
+        }
+
+        /// <summary>
+        /// Answers each message box the code shows with its default button, as a user would, and
+        /// keeps its caption. Dispose the timer to stop.
+        /// </summary>
+        public static Timer AnswerMessageBoxes(List<string> captions)
+        {
+            Timer timer = new Timer();
+            timer.Interval = 50;
+            timer.Tick += delegate
+            {
+                foreach (Form f in new List<Form>(System.Linq.Enumerable.Cast<Form>(Application.OpenForms)))
+                {
+                    if (f.GetType().Name == "MessageBoxForm")
+                    {
+                        captions.Add(f.Text);
+                        f.Close();
+                    }
+                }
+            };
+            timer.Start();
+            return timer;
         }
 
         public static string TempDir()
