@@ -335,20 +335,21 @@ namespace GDM_Modeller
             if (saveFileDialog1.ShowDialog() == DialogResult.OK)
             {
                 //Now open a StreamWriter for ListView items
-                StreamWriter sw = new StreamWriter(saveFileDialog1.FileName);
-                sw.WriteLine("GDM_Model_Path,Run_Type,Dev_Explained,Min_PredCount,Min_SumOfCoeff");
-                foreach (ListViewItem item in listView1.Items)
+                using (StreamWriter sw = new StreamWriter(saveFileDialog1.FileName))
                 {
-                    // Writes one field per column, unquoted, so a path containing a comma breaks
-                    // the CSV. The output layout matches what btAddList_Click reads back.
-                    for (int i = 0; i < listView1.Columns.Count; i++)
+                    sw.WriteLine("GDM_Model_Path,Run_Type,Dev_Explained,Min_PredCount,Min_SumOfCoeff");
+                    foreach (ListViewItem item in listView1.Items)
                     {
-                        sw.Write(item.SubItems[i].Text);
-                        if (i < listView1.Columns.Count - 1) sw.Write(",");
-                        else sw.WriteLine();
+                        // Writes one field per column, unquoted, so a path containing a comma breaks
+                        // the CSV. The output layout matches what btAddList_Click reads back.
+                        for (int i = 0; i < listView1.Columns.Count; i++)
+                        {
+                            sw.Write(item.SubItems[i].Text);
+                            if (i < listView1.Columns.Count - 1) sw.Write(",");
+                            else sw.WriteLine();
+                        }
                     }
                 }
-                sw.Close();
             }
         }
 
@@ -379,65 +380,70 @@ namespace GDM_Modeller
         //
         private void button2_Click(object sender, System.EventArgs e)
         {
-            //Open a streamwriter to LOG file for adding more text
-            StreamWriter sw = new StreamWriter(tbLogPath.Text, true);
-            sw.WriteLine();
-            sw.WriteLine("////////////////////////////////////////////////////////////////////////////////////////////////////////////////////////////////");
-            sw.WriteLine("GDM Backward Eliminations started on " + DateTime.Now.ToString());
-            sw.WriteLine();
-
-            //Go through all the listView entries
-            DateTime dtStart, dtEnd;
-            string sDuration;
-            string paramFilePath;
-            bool ok;
-            foreach (ListViewItem lvi in listView1.Items)
+            if (tbLogPath.Text.Length < 3)
             {
-                //Get start time
-                dtStart = DateTime.Now;
+                MessageBox.Show("No Log Path defined", "ERROR");
+                return;
+            }
+            //Open a streamwriter to LOG file for adding more text
+            using (StreamWriter sw = new StreamWriter(tbLogPath.Text, true))
+            {
+                sw.WriteLine();
+                sw.WriteLine("////////////////////////////////////////////////////////////////////////////////////////////////////////////////////////////////");
+                sw.WriteLine("GDM Backward Eliminations started on " + DateTime.Now.ToString());
+                sw.WriteLine();
 
-                //Flag this one is underway
-                lvi.BackColor = Color.Orange;
-
-                //Get param file path
-                paramFilePath = lvi.SubItems[0].Text;
-
-                //Run this backward elimination
-                ok = RunThisBackwardElimination(lvi);
-
-                //Get duration
-                dtEnd = DateTime.Now;
-                //Calc duration in minutes, or seconds if under a minute
-                sDuration = "";
-                // TimeSpan.Minutes is only the minutes component, not the total, so a run of 1
-                // hour 5 minutes logs "5 minutes", and 90 seconds logs "1 minutes".
-                if ((dtEnd - dtStart).Minutes > 0)
-                    sDuration = ((dtEnd - dtStart).Minutes).ToString() + " minutes";
-                else
-                    sDuration = (dtEnd - dtStart).Seconds.ToString() + " seconds";
-
-                //Was successful?
-                if (ok)
+                //Go through all the listView entries
+                DateTime dtStart, dtEnd;
+                string sDuration;
+                string paramFilePath;
+                bool ok;
+                foreach (ListViewItem lvi in listView1.Items)
                 {
-                    //Store data in a .csv file
-                    WriteEliminationCSV(paramFilePath);
+                    //Get start time
+                    dtStart = DateTime.Now;
 
-                    lvi.BackColor = Color.DarkSeaGreen;
-                    sw.WriteLine("Successful Backward Elimination for " + paramFilePath + " in " + sDuration);
-                    sw.WriteLine("Params:   Type=" + lvi.SubItems[1].Text + "   Min%Expl=" + lvi.SubItems[2].Text
-                        + "   MinPreds=" + lvi.SubItems[3].Text + "   MinSumOfCoeffs=" + lvi.SubItems[4].Text);
-                    sw.WriteLine("Results written as a csv file to " + GetCSVPath(paramFilePath));
-                }
-                else
-                {
-                    lvi.BackColor = Color.LightSalmon;
-                    sw.WriteLine("Unuccessful Classification for " + paramFilePath);
+                    //Flag this one is underway
+                    lvi.BackColor = Color.Orange;
+
+                    //Get param file path
+                    paramFilePath = lvi.SubItems[0].Text;
+
+                    //Run this backward elimination
+                    ok = RunThisBackwardElimination(lvi);
+
+                    //Get duration
+                    dtEnd = DateTime.Now;
+                    //Calc duration in minutes, or seconds if under a minute
+                    sDuration = "";
+                    // Whole minutes of the total, so 90 seconds logs "1 minutes".
+                    if ((dtEnd - dtStart).TotalMinutes >= 1)
+                        sDuration = ((int)(dtEnd - dtStart).TotalMinutes).ToString() + " minutes";
+                    else
+                        sDuration = (dtEnd - dtStart).Seconds.ToString() + " seconds";
+
+                    //Was successful?
+                    if (ok)
+                    {
+                        //Store data in a .csv file
+                        WriteEliminationCSV(paramFilePath);
+
+                        lvi.BackColor = Color.DarkSeaGreen;
+                        sw.WriteLine("Successful Backward Elimination for " + paramFilePath + " in " + sDuration);
+                        sw.WriteLine("Params:   Type=" + lvi.SubItems[1].Text + "   Min%Expl=" + lvi.SubItems[2].Text
+                            + "   MinPreds=" + lvi.SubItems[3].Text + "   MinSumOfCoeffs=" + lvi.SubItems[4].Text);
+                        sw.WriteLine("Results written as a csv file to " + GetCSVPath(paramFilePath));
+                    }
+                    else
+                    {
+                        lvi.BackColor = Color.LightSalmon;
+                        sw.WriteLine("Unuccessful Classification for " + paramFilePath);
+                    }
+                    sw.WriteLine();
                 }
                 sw.WriteLine();
+                sw.WriteLine();
             }
-            sw.WriteLine();
-            sw.WriteLine();
-            sw.Close();
             MessageBox.Show("Batch Backward Elimination Complete", "INFO");
             // Resets the host progress display once the whole batch has finished.
             myProgress("Ready:", 0);
@@ -467,7 +473,8 @@ namespace GDM_Modeller
             sw.Write("Date: " + DateTime.Now.ToString() + ",Dropped Predictor,Intercept,%DevExplained,PartialDevExplained,PartialSumCoeffs,SumCoeffs,#Predictors");
 
             //Is there geo dist predictor?
-            if (1 == ProfileString.GetProfileInt("GDMODEL", "UseEuclidean", paramFilePath))
+            bool bUseGeo = 1 == ProfileString.GetProfileInt("GDMODEL", "UseEuclidean", paramFilePath);
+            if (bUseGeo)
             {
                 sw.Write(",GeoDist");
             }
@@ -502,7 +509,8 @@ namespace GDM_Modeller
                             ProfileString.GetProfileString(SectionName, "ElimRunSumOfCoeffs", paramFilePath) + "," +
                             ProfileString.GetProfileString(SectionName, "NumPreds_" + j.ToString(), paramFilePath));
                         //Now write the data for terms that WERE used in the test zeros for all others
-                        for (int k = 0; k <= numPreds; k++)
+                        //(geographic distance, term 0, only when it has a column)
+                        for (int k = bUseGeo ? 0 : 1; k <= numPreds; k++)
                         {
                             sw.Write("," + ProfileString.GetProfileString(SectionName, "TestPred_" + j.ToString() + "." + k.ToString(), paramFilePath));
                         }
@@ -583,11 +591,10 @@ namespace GDM_Modeller
         private void button9_Click(object sender, System.EventArgs e)
         {
             // The move is blocked when the last selected row is already at the bottom. Rows are
-            // processed top-down, so with adjacent selections a moved row can land on the next
-            // one's index.
+            // processed bottom-up, so each row moves down into a slot already cleared.
             if (listView1.SelectedIndices.Count>0 && (listView1.SelectedIndices[listView1.SelectedIndices.Count - 1] < listView1.Items.Count - 1))
             {
-                for (int i = 0; i < listView1.SelectedIndices.Count; i++)
+                for (int i = listView1.SelectedIndices.Count - 1; i >= 0; i--)
                 {
                     int index = listView1.SelectedIndices[i];
                     ListViewItem currItem = listView1.SelectedItems[i];
@@ -697,7 +704,8 @@ namespace GDM_Modeller
                 UpdateParameterFileFromCurrentState(paramFilePath);
 
                 //Run GDM backward elimination, returning results to myPredictors array
-                PerformBatchedBackwardEliminationGDM(paramFilePath, myProgress, myUpdate);
+                if (!PerformBatchedBackwardEliminationGDM(paramFilePath, myProgress, myUpdate))
+                    return false;
 
                 //Update param file, ready for next run of backward elimination
                 bool dropped = false;
@@ -755,7 +763,8 @@ namespace GDM_Modeller
                 UpdateParameterFileFromCurrentState(paramFilePath);
 
                 //Run GDM backward elimination, returning results to myPredictors array
-                PerformBatchedBackwardEliminationGDM(paramFilePath, myProgress, myUpdate);
+                if (!PerformBatchedBackwardEliminationGDM(paramFilePath, myProgress, myUpdate))
+                    return false;
 
                 //Update param file, ready for next run of backward elimination
                 bool numberDropped, sumDropped;
@@ -834,8 +843,8 @@ namespace GDM_Modeller
                     }
                 }
             }
-            // Both automated routines return true whatever the native call returned, so the caller
-            // colours these rows as successful and writes their CSV.
+            // Both automated routines return false as soon as a native run fails, so the caller
+            // colours the row as unsuccessful and writes no CSV.
             return true;
         }
 

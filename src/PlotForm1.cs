@@ -185,10 +185,12 @@ namespace GDM_Modeller
         /// <summary>
         /// The shared maximum is computed here, not in the constructor, because it needs the filled
         /// list. Checking the composite item (group 2, item 4) raises ItemChecked with AtStart
-        /// already false, which draws the first plot.
+        /// already false, which draws the first plot. Without a parameter file the list is empty
+        /// and the notice stays.
         /// </summary>
         private void PlotForm1_Load(object sender, EventArgs e)
         {
+            if (ParamFilePath == null) return;
             dMaxAxisValue = GetMaxNonZeroPredictorValue(ParamFilePath);
 
             this.lvPredList.Groups[2].Items[4].Selected = true;
@@ -1038,6 +1040,7 @@ namespace GDM_Modeller
                         // Looks up through the full Items collection by the group item's index,
                         // which is the same item, to get its text.
                         int IndexInParamFile = FindIndexInParamFile(lvPredList.Items[lvPredList.Groups[0].Items[i].Index].Text, sPath);
+                        if (IndexInParamFile < 1) continue;
                         double Val = PlotHistogramForEnvironmental(sPath, IndexInParamFile);
                         if (Val > dMax)
                         {
@@ -1286,9 +1289,9 @@ namespace GDM_Modeller
                     iIndexInTable = FindIndexInParamFile(myItem.Text, sPath);
                     if (iIndexInTable < 1)
                     {
-                        // The message does not stop the loop. The item then reads its keys under
-                        // index 0.
+                        // The item has no keys to read, so it is left out of the plot.
                         MessageBox.Show("Cannot get a valid index for " + myItem.Text, "ERROR");
+                        continue;
                     }
                     // nLine % 8 matches the eight colours in myColors. The geographic line is
                     // always black and does not take a colour from this cycle.
@@ -1594,9 +1597,9 @@ namespace GDM_Modeller
                 for (int j = 0; j < lPerPredData.Count; j++)
                 {
                     double[] pdValues = lPerPredData[j];
-                    // Convert.ToString follows the current culture, so the decimal separator may
-                    // be a comma and then clash with the field separator.
-                    sStr += Convert.ToString(pdValues[i]);
+                    // Written with a '.' decimal point whatever the culture, so a decimal comma
+                    // cannot clash with the field separator.
+                    sStr += Convert.ToString(pdValues[i], System.Globalization.CultureInfo.InvariantCulture);
                     if (lPerPredData.Count > 1 && j < lPerPredData.Count - 1)
                     {
                         sStr += ",";

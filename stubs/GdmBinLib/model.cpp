@@ -191,12 +191,13 @@ void WriteFit(Ini &ini, const std::vector<Predictor> &fitted, const Fit &fit, si
     ini.SetNum("GDMODEL", "NumberCoefficients>0", positive);
 }
 
-// Loads the file with fresh interior knots, and the in-use predictors' data.
+// Loads the file with fresh interior knots, and the in-use predictors' data. A fit needs a
+// predictor; a backward elimination (bSkipDropped) that has dropped them all has only the intercept.
 bool Prepare(const char *param, Ini &ini, std::vector<Predictor> &preds, std::vector<std::vector<double>> &data, bool bSkipDropped, FPtr f) {
     Table t;
     if (!ini.Load(Path(param)) || !UpdateKnots(ini, false, f)) return false;
     preds = ReadModel(ini, bSkipDropped);
-    return !preds.empty() && LoadData(ini, preds, t, data);
+    return (bSkipDropped || !preds.empty()) && LoadData(ini, preds, t, data);
 }
 
 }  // namespace

@@ -1,3 +1,5 @@
+using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Windows.Forms;
 using Xunit;
@@ -75,6 +77,30 @@ namespace GDM_Modeller.Tests
             par = ModelWithGeo(out dir);
             Assert.True(Run(par, "AutoPredOrSum", "0", "1", "0.1"));
             Assert.Equal(1, ProfileString.GetProfileInt("Elimination_Runs", "NumRuns", par));
+        }
+
+        [Fact]
+        public void CsvRowsMatchTheHeaderWithoutGeoAndAFailedRunIsNoSuccess()
+        {
+            string dir = Priv.TempDir();
+            string par = ModelTests.FittedModel(dir);
+            Assert.True(Run(par, "AutoDev", "1", "0", "0"));
+            Priv.Call(new BatchBackwardElim((s, n) => true), "WriteEliminationCSV", par);
+            string[] csv = File.ReadAllLines(Path.Combine(dir, "model_BWE.csv"));
+            Assert.EndsWith("#Predictors,S1_rain,S1_temp", csv[0]);
+            Assert.All(csv, line => Assert.Equal(10, line.Split(',').Length));
+
+            File.Delete(Path.Combine(dir, "known.csv"));
+            Assert.False(Run(par, "AutoDev", "1", "0", "0"));
+        }
+
+        [Fact]
+        public void RunWithoutALogPathAsksForOne()
+        {
+            List<string> captions = new List<string>();
+            using (Priv.AnswerMessageBoxes(captions))
+                Priv.Call(new BatchBackwardElim((s, n) => true), "button2_Click", null, EventArgs.Empty);
+            Assert.Equal(new[] { "ERROR" }, captions);
         }
 
         [Fact]

@@ -165,7 +165,16 @@ namespace GDM_Modeller.Tests
             Assert.Equal(1001, lines.Length);
             Assert.Equal(0.8, TestData.Cell(export, 1000, 0), 2);
             Assert.Equal(0.6, TestData.Cell(export, 1000, 1), 2);
+            // A decimal comma does not split a value into two fields.
+            System.Globalization.CultureInfo culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+            try { Priv.Call(plot, "SavePredictorPlotData", export); }
+            finally { System.Threading.Thread.CurrentThread.CurrentCulture = culture; }
+            Assert.All(File.ReadAllLines(export), line => Assert.Equal(2, line.Split(',').Length));
             plot.Close();
+
+            // Without a parameter file only the notice shows.
+            Priv.Call(new PlotForm1(), "PlotForm1_Load", null, EventArgs.Empty);
         }
     }
 }
