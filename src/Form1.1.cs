@@ -289,6 +289,9 @@ namespace GDM_Modeller
         [STAThread]
         static void Main()
         {
+            // The engine's files hold numbers with a '.' decimal point whatever the culture, so the
+            // program reads and writes them the same way.
+            System.Threading.Thread.CurrentThread.CurrentCulture = System.Globalization.CultureInfo.InvariantCulture;
             Application.EnableVisualStyles();
             Application.Run(new Form1());
         }
