@@ -54,12 +54,12 @@ namespace GDM_Modeller
         {
             get
             {
-                string[] strArray = new string[this.lbParamPaths.Items.Count];
+                string[] paramPaths = new string[this.lbParamPaths.Items.Count];
                 for (int index = 0; index < this.lbParamPaths.Items.Count; ++index)
                 {
-                    strArray[index] = this.lbParamPaths.Items[index].ToString();
+                    paramPaths[index] = this.lbParamPaths.Items[index].ToString();
                 }
-                return strArray;
+                return paramPaths;
             }
         }
 
@@ -104,19 +104,19 @@ namespace GDM_Modeller
                 // list and the rest of the file is not read.
                 if (!File.Exists(path))
                 {
-                    int num = (int)MessageBox.Show(path + " does NOT exist", "ERROR");
+                    MessageBox.Show(path + " does NOT exist", "ERROR");
                     streamReader.Close();
                     return;
                 }
                 // Duplicates are reported and skipped, so each parameter file appears at most once
                 // in the batch.
-                if (!this.lbParamPaths.Items.Contains((object)path))
+                if (!this.lbParamPaths.Items.Contains(path))
                 {
-                    this.lbParamPaths.Items.Add((object)path);
+                    this.lbParamPaths.Items.Add(path);
                 }
                 else
                 {
-                    int num = (int)MessageBox.Show(path + " is already in the list");
+                    MessageBox.Show(path + " is already in the list");
                 }
             }
             streamReader.Close();
@@ -132,13 +132,13 @@ namespace GDM_Modeller
                 return;
             foreach (string fileName in this.openFileDialog1.FileNames)
             {
-                if (!this.lbParamPaths.Items.Contains((object)fileName))
+                if (!this.lbParamPaths.Items.Contains(fileName))
                 {
-                    this.lbParamPaths.Items.Add((object)fileName);
+                    this.lbParamPaths.Items.Add(fileName);
                 }
                 else
                 {
-                    int num = (int)MessageBox.Show(fileName + " is already in the list");
+                    MessageBox.Show(fileName + " is already in the list");
                 }
             }
         }
@@ -167,11 +167,11 @@ namespace GDM_Modeller
             // requires the log file's folder to exist already.
             if (this.tbLogPath.Text.Length < 3)
             {
-                int num = (int)MessageBox.Show("No Log Path defined", "ERROR");
+                MessageBox.Show("No Log Path defined", "ERROR");
             }
             else if (!Directory.Exists(Path.GetDirectoryName(this.tbLogPath.Text)))
             {
-                int num1 = (int)MessageBox.Show("No Log Path defined", "ERROR");
+                MessageBox.Show("No Log Path defined", "ERROR");
             }
             else
             {
@@ -183,7 +183,7 @@ namespace GDM_Modeller
                     this.Close();
                     return;
                 }
-                int num2 = (int)MessageBox.Show("No GDM parameter files selected", "ERROR");
+                MessageBox.Show("No GDM parameter files selected", "ERROR");
             }
         }
 
@@ -196,12 +196,12 @@ namespace GDM_Modeller
             // Ascending order lets each item move into the slot just vacated above it.
             // Re-selecting the moved item keeps the selection collection in step while the loop
             // runs.
-            for (int index1 = 0; index1 < this.lbParamPaths.SelectedIndices.Count; ++index1)
+            for (int i = 0; i < this.lbParamPaths.SelectedIndices.Count; ++i)
             {
-                int selectedIndex = this.lbParamPaths.SelectedIndices[index1];
-                string selectedItem = this.lbParamPaths.SelectedItems[index1].ToString();
+                int selectedIndex = this.lbParamPaths.SelectedIndices[i];
+                string selectedItem = this.lbParamPaths.SelectedItems[i].ToString();
                 this.lbParamPaths.Items.RemoveAt(selectedIndex);
-                this.lbParamPaths.Items.Insert(selectedIndex - 1, (object)selectedItem);
+                this.lbParamPaths.Items.Insert(selectedIndex - 1, selectedItem);
                 this.lbParamPaths.SetSelected(selectedIndex - 1, true);
             }
         }
@@ -214,12 +214,12 @@ namespace GDM_Modeller
                 return;
             // Descending order moves the lowest item first, so an item never swaps back over a
             // neighbour that has already moved.
-            for (int index1 = this.lbParamPaths.SelectedIndices.Count - 1; index1 >= 0; --index1)
+            for (int i = this.lbParamPaths.SelectedIndices.Count - 1; i >= 0; --i)
             {
-                int selectedIndex = this.lbParamPaths.SelectedIndices[index1];
-                string selectedItem = this.lbParamPaths.SelectedItems[index1].ToString();
+                int selectedIndex = this.lbParamPaths.SelectedIndices[i];
+                string selectedItem = this.lbParamPaths.SelectedItems[i].ToString();
                 this.lbParamPaths.Items.RemoveAt(selectedIndex);
-                this.lbParamPaths.Items.Insert(selectedIndex + 1, (object)selectedItem);
+                this.lbParamPaths.Items.Insert(selectedIndex + 1, selectedItem);
                 this.lbParamPaths.SetSelected(selectedIndex + 1, true);
             }
         }
@@ -363,19 +363,19 @@ namespace GDM_Modeller
             this.AutoScaleDimensions = new SizeF(6f, 13f);
             this.AutoScaleMode = AutoScaleMode.Font;
             this.ClientSize = new Size(503, 354);
-            this.Controls.Add((Control)this.cbUpdateQuants);
-            this.Controls.Add((Control)this.btAddList);
-            this.Controls.Add((Control)this.button9);
-            this.Controls.Add((Control)this.button8);
-            this.Controls.Add((Control)this.button2);
-            this.Controls.Add((Control)this.button1);
-            this.Controls.Add((Control)this.btRemoveModel);
-            this.Controls.Add((Control)this.btAddModel);
-            this.Controls.Add((Control)this.label1);
-            this.Controls.Add((Control)this.lbParamPaths);
-            this.Controls.Add((Control)this.label3);
-            this.Controls.Add((Control)this.button3);
-            this.Controls.Add((Control)this.tbLogPath);
+            this.Controls.Add(this.cbUpdateQuants);
+            this.Controls.Add(this.btAddList);
+            this.Controls.Add(this.button9);
+            this.Controls.Add(this.button8);
+            this.Controls.Add(this.button2);
+            this.Controls.Add(this.button1);
+            this.Controls.Add(this.btRemoveModel);
+            this.Controls.Add(this.btAddModel);
+            this.Controls.Add(this.label1);
+            this.Controls.Add(this.lbParamPaths);
+            this.Controls.Add(this.label3);
+            this.Controls.Add(this.button3);
+            this.Controls.Add(this.tbLogPath);
             this.MaximumSize = new Size(911, 1000);
             this.MinimizeBox = false;
             this.MinimumSize = new Size(511, 382);

@@ -80,11 +80,11 @@ namespace GDM_Modeller
             get
             {
                 StreamReader streamReader = new StreamReader(this.GetTablePath);
-                string str = streamReader.ReadLine();
+                string sHeader = streamReader.ReadLine();
                 streamReader.Close();
                 // The header row is Class,X,Y followed by one column per predictor, so subtracting
                 // 3 leaves the predictor count; a header "Class,X,Y,Slope,Rain" gives 5 - 3 = 2.
-                return str.Split(",\n".ToCharArray()).Length - 3;
+                return sHeader.Split(",\n".ToCharArray()).Length - 3;
             }
         }
 
@@ -107,31 +107,31 @@ namespace GDM_Modeller
         /// </summary>
         private void SetMetrics(string sTable)
         {
-            int num1 = 0;
-            int num2 = 0;
+            int nSamples = 0;
+            int nClasses = 0;
             using (StreamReader streamReader = new StreamReader(sTable))
             {
                 // Skips the header row so only sample rows are counted.
                 streamReader.ReadLine();
                 while (!streamReader.EndOfStream)
                 {
-                    string str = streamReader.ReadLine();
+                    string sLine = streamReader.ReadLine();
                     // The first field is the class code; the highest code seen is reported as the
                     // number of classes, e.g. classes 1, 3 and 7 give 7. A blank line or a row
                     // without a whole-number class is not a sample.
-                    int num3;
-                    if (int.TryParse(str.Split(",".ToCharArray())[0], out num3))
+                    int nClass;
+                    if (int.TryParse(sLine.Split(",".ToCharArray())[0], out nClass))
                     {
-                        ++num1;
-                        if (num3 > num2)
+                        ++nSamples;
+                        if (nClass > nClasses)
                         {
-                            num2 = num3;
+                            nClasses = nClass;
                         }
                     }
                 }
             }
-            this.tbSamples.Text = num1.ToString();
-            this.tbClass.Text = num2.ToString();
+            this.tbSamples.Text = nSamples.ToString();
+            this.tbClass.Text = nClasses.ToString();
         }
 
         private void button2_Click(object sender, EventArgs e)
@@ -157,7 +157,7 @@ namespace GDM_Modeller
                 return;
             // Passing null strips the extension, so the sub-domain is handed on as the grid's base
             // path without ".flt".
-            this.tbSubDomain.Text = System.IO.Path.ChangeExtension(this.openFileDialog1.FileName, (string)null);
+            this.tbSubDomain.Text = System.IO.Path.ChangeExtension(this.openFileDialog1.FileName, null);
         }
 
         protected override void Dispose(bool disposing)
@@ -291,21 +291,21 @@ namespace GDM_Modeller
             this.AutoScaleDimensions = new System.Drawing.SizeF(6f, 13f);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.ClientSize = new System.Drawing.Size(492, 422);
-            this.Controls.Add((Control)this.btRun);
-            this.Controls.Add((Control)this.button2);
-            this.Controls.Add((Control)this.label6);
-            this.Controls.Add((Control)this.tbOutputName);
-            this.Controls.Add((Control)this.label5);
-            this.Controls.Add((Control)this.label4);
-            this.Controls.Add((Control)this.tbSubDomain);
-            this.Controls.Add((Control)this.btSubDomain);
-            this.Controls.Add((Control)this.label3);
-            this.Controls.Add((Control)this.tbClass);
-            this.Controls.Add((Control)this.label2);
-            this.Controls.Add((Control)this.tbSamples);
-            this.Controls.Add((Control)this.label1);
-            this.Controls.Add((Control)this.button1);
-            this.Controls.Add((Control)this.tbTablePath);
+            this.Controls.Add(this.btRun);
+            this.Controls.Add(this.button2);
+            this.Controls.Add(this.label6);
+            this.Controls.Add(this.tbOutputName);
+            this.Controls.Add(this.label5);
+            this.Controls.Add(this.label4);
+            this.Controls.Add(this.tbSubDomain);
+            this.Controls.Add(this.btSubDomain);
+            this.Controls.Add(this.label3);
+            this.Controls.Add(this.tbClass);
+            this.Controls.Add(this.label2);
+            this.Controls.Add(this.tbSamples);
+            this.Controls.Add(this.label1);
+            this.Controls.Add(this.button1);
+            this.Controls.Add(this.tbTablePath);
             this.MaximumSize = new System.Drawing.Size(500, 450);
             this.MinimumSize = new System.Drawing.Size(500, 450);
             this.Name = "ClassifyFromTableDlg";
