@@ -248,13 +248,13 @@ namespace GDM_Modeller {
                     int k = ProfileString.GetProfileInt ("PREDICTORS", "PredType" + PredNum.ToString (), sP);
                     switch (k) {
                         case (int)PredictorType.Grid_Predictor:
-                            sw.WriteLine ("PredType" + PredNum.ToString () + "=0  ## Grid_Predictor");
+                            sw.WriteLine ("PredType" + PredNum.ToString () + "=" + (int)PredictorType.Grid_Predictor + "  ## Grid_Predictor");
                             break;
                         case (int)PredictorType.Covariate_Predictor:
-                            sw.WriteLine ("PredType" + PredNum.ToString () + "=1  ## Covariate_Predictor");
+                            sw.WriteLine ("PredType" + PredNum.ToString () + "=" + (int)PredictorType.Covariate_Predictor + "  ## Covariate_Predictor");
                             break;
                         case (int)PredictorType.Categorical_Predictor:
-                            sw.WriteLine ("PredType" + PredNum.ToString () + "=2  ## Categorical_Predictor");
+                            sw.WriteLine ("PredType" + PredNum.ToString () + "=" + (int)PredictorType.Categorical_Predictor + "  ## Categorical_Predictor");
                             break;
                         default:
                             break;
